@@ -175,12 +175,12 @@ chil.Attributes[5].Value=frm.summaNew.ToString("n");
         double da5=frm.plusminusNew*da1;   
         chil.Attributes[7].Value=frm.plusminusNew.ToString()+"*"+da1.ToString()+"("+st1+")="+da5.ToString();}
       
-      // When subtracting, the record's second number and the register total are each clamped at
-      // zero on their own, so after a clamp the total can stop matching the sum of the records.
+      // When subtracting, the record's second number is clamped at zero, and the register total
+      // is lowered only by what the record really lost, so it keeps matching the sum of the records.
       double da2=da0-frm.plusminusNew*da1;
       if(da2<=0){da2=0;}
       n.ChildNodes[i].Attributes[4].Value=da2.ToString("n");
-      da=da-frm.plusminusNew*da1;
+      da=da-(da0-da2);
       if(da<0){da=0;}
       if(NAkt==0)
       {m.Attributes[0].Value=da.ToString();}

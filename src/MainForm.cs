@@ -8,6 +8,46 @@ namespace xml
 
 	public partial class MainForm : System.Windows.Forms.Form
 	{
+		public System.Xml.XmlDocument doc;
+		public string filebase = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "base.xml");
+		public string langFD = "0";
+		public ArrayList myL = new ArrayList();
+		public int NGod = 0;
+		public int NMes = 0;
+		public int NAkt = 0;
+		public int Kolonka = 0;
+		public int Sort0 = 0;
+		public int Sort1 = 0;
+		public int Sort3 = 0;
+		public int Sort4 = 0;
+		public int Sort5 = 0;
+		public double DohPlan = 0;
+		public double DohReal = 0;
+		public double RashPlan = 0;
+		public double RashReal = 0;
+		public double DohRealYear = 0;
+		public double RashRealYear = 0;
+		public int strS = 0;
+		public int PerMes = 0;
+		public int HistPerMes = 0;
+		public int HistPerMesKol = 0;
+		public int HistNePerMesKol = 0;
+		public int HistPerRanMesKol = 0;
+		public int HistPerNewYear = -1;
+		public int NewYearAuto = 0;
+		public string NewYearName = "";
+		
+		[STAThread]
+		public static void Main(string[] args)
+		{
+			Application.EnableVisualStyles();
+			Application.Run(new MainForm());
+		}
+		
+		public MainForm()
+		{
+			InitializeComponent();
+		}
 		
 		/// <summary>
 		/// Rebuilds the view for year NGod, month NMes and list NAkt. It refills the status bar
@@ -574,7 +614,7 @@ namespace xml
 					}
 					if (((System.Xml.XmlNode)vn2clone.Attributes[7]).Value == "")
 					{
-					((System.Xml.XmlNode)vn2clone.Attributes[7]).Value = god3.ToString();
+					((System.Xml.XmlNode)vn2clone.Attributes[7]).Value = god1.ToString();
 					}
 					
 					// Attribute 8 identifies an entry across months. If the target list already
@@ -913,12 +953,148 @@ namespace xml
 		GC.Collect();
 		}	
 	
+		void MainFormLoad(object sender, EventArgs e)
+		{
+			doc = new System.Xml.XmlDocument();
+			doc.Load(filebase);
+			Lang();
+			// The year named like the current calendar year opens, else the last one.
+			System.Xml.XmlNode years = doc.DocumentElement.ChildNodes[0];
+			int godN = years.ChildNodes.Count - 1;
+			for (int i = 0; i < years.ChildNodes.Count; i++)
+			{
+				GodMenu(i);
+				if (years.ChildNodes[i].Attributes[0].Value == DateTime.Now.Year.ToString()) { godN = i; }
+			}
+			string lf = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "lang");
+			for (int i = 0; System.IO.File.Exists(System.IO.Path.Combine(lf, i + ".txt")); i++)
+			{
+				MenLng ml = new MenLng();
+				ml.LngI = i;
+				ml.Text = System.IO.File.ReadAllLines(System.IO.Path.Combine(lf, i + ".txt"))[0];
+				ml.Click += new EventHandler(MenuLang);
+				menuItem9.MenuItems.Add(ml);
+			}
+			MenuTest(menuItem8.MenuItems[godN], EventArgs.Empty);
+		}
+	
+		void GodMenu(int i)
+		{
+			MenIt mi = new MenIt();
+			mi.GodI = i;
+			mi.Text = doc.DocumentElement.ChildNodes[0].ChildNodes[i].Attributes[0].Value;
+			mi.Click += new EventHandler(MenuTest);
+			menuItem8.MenuItems.Add(mi);
+		}
+	
+		/// <summary>
+		/// Loads lang/langFD.txt into myL, line N as myL[N], and sets the captions from it.
+		/// </summary>
+		public void Lang()
+		{
+			string lf = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "lang");
+			myL = new ArrayList(System.IO.File.ReadAllLines(System.IO.Path.Combine(lf, langFD + ".txt"), System.Text.Encoding.UTF8));
+			this.Text = myL[1].ToString();
+			menuItem1.Text = myL[2].ToString();
+			menuItem2.Text = myL[3].ToString();
+			menuItem3.Text = myL[4].ToString();
+			menuItem4.Text = myL[5].ToString();
+			menuItem5.Text = myL[6].ToString();
+			menuItem6.Text = myL[7].ToString();
+			menuItem7.Text = myL[8].ToString();
+			menuItem8.Text = myL[9].ToString();
+			menuItem9.Text = myL[10].ToString();
+			columnHeader2.Text = myL[11].ToString();
+			columnHeader3.Text = myL[12].ToString();
+			columnHeader4.Text = myL[13].ToString();
+			columnHeader5.Text = myL[14].ToString();
+			columnHeader6.Text = myL[15].ToString();
+			for (int i = 0; i < 12; i++)
+			{
+				tabControl1.TabPages[i].Text = myL[16 + i].ToString();
+			}
+		}
+	
+		/// <summary>
+		/// Appends the year NewYearName with 12 empty months at the end of the years, saves the
+		/// base and adds the year to the year menu.
+		/// </summary>
+		public void NewGod()
+		{
+			System.Xml.XmlElement god = doc.CreateElement("year");
+			god.SetAttribute("god", NewYearName);
+			god.SetAttribute("komment", "");
+			for (int i = 0; i < 12; i++)
+			{
+				System.Xml.XmlElement mes = doc.CreateElement("month");
+				mes.SetAttribute("doh", "0");
+				mes.SetAttribute("rash", "0");
+				mes.AppendChild(doc.CreateElement("list"));
+				mes.AppendChild(doc.CreateElement("list"));
+				god.AppendChild(mes);
+			}
+			doc.DocumentElement.ChildNodes[0].AppendChild(god);
+			doc.Save(filebase);
+			GodMenu(doc.DocumentElement.ChildNodes[0].ChildNodes.Count - 1);
+		}
+	
+		void TabControl1SelectedIndexChanged(object sender, EventArgs e)
+		{
+			if (tabControl1.SelectedIndex != NMes)
+			{
+				NMes = tabControl1.SelectedIndex;
+				ListVid();
+			}
+		}
+	
+		void Button1Click(object sender, EventArgs e)
+		{
+			if (NAkt == 0) { NAkt = 1; }
+			else { NAkt = 0; }
+			ListVid();
+		}
+	
+		void ListView1ColumnClick(object sender, ColumnClickEventArgs e)
+		{
+			if (e.Column == 2) { return; }
+			Kolonka = e.Column;
+			if (Kolonka == 0) { Sort0 = 1 - Sort0; }
+			if (Kolonka == 1) { Sort1 = 1 - Sort1; }
+			if (Kolonka == 3) { Sort3 = 1 - Sort3; }
+			if (Kolonka == 4) { Sort4 = 1 - Sort4; }
+			if (Kolonka == 5) { Sort5 = 1 - Sort5; }
+			ListVid();
+		}
+	
+		void MainFormPaint(object sender, PaintEventArgs e)
+		{
+			// Two rows between the list and the status bar: income, then expenses; plan, actual
+			// and the actual of the whole year.
+			int y = listView1.Bottom + 4;
+			int w = ClientSize.Width / 3;
+			e.Graphics.DrawString(myL[30] + ": " + DohPlan.ToString("n"), Font, Brushes.DarkGreen, 4, y);
+			e.Graphics.DrawString(myL[31] + ": " + DohReal.ToString("n"), Font, Brushes.DarkGreen, 4 + w, y);
+			e.Graphics.DrawString(myL[34] + ": " + DohRealYear.ToString("n"), Font, Brushes.DarkGreen, 4 + 2 * w, y);
+			e.Graphics.DrawString(myL[32] + ": " + RashPlan.ToString("n"), Font, Brushes.DarkRed, 4, y + 20);
+			e.Graphics.DrawString(myL[33] + ": " + RashReal.ToString("n"), Font, Brushes.DarkRed, 4 + w, y + 20);
+			e.Graphics.DrawString(myL[35] + ": " + RashRealYear.ToString("n"), Font, Brushes.DarkRed, 4 + 2 * w, y + 20);
+		}
 	
 	
 
 
 
 	} // public class MainForm 
+	
+	public class MenIt : System.Windows.Forms.MenuItem
+	{
+		public int GodI;
+	}
+	
+	public class MenLng : System.Windows.Forms.MenuItem
+	{
+		public int LngI;
+	}
 	
 	
 }
