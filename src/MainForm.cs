@@ -486,7 +486,7 @@ namespace xml
 			arInd=null;
 			vidN2Y = null;
 			
-			
+			}
 			int ndosp = 0;
 			if (AN == 0) { ndosp = 1; }
 			else { ndosp = 0; }
@@ -509,7 +509,6 @@ namespace xml
 			}
 			vidN3Y = null;
 			
-			}
 			
 			mes=null;
 			

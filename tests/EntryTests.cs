@@ -117,6 +117,8 @@ namespace xml.Tests
 			Assert.Equal("0", Job.Saved(f, Dec).Attributes["rash"].Value);
 			Assert.Equal(2, Job.Saved(f, Dec + "/list[1]").ChildNodes.Count);
 			Assert.Empty(Job.Rows(f));
+			// The sums still show the other list's actual.
+			Assert.Equal(1500.0, f.DohReal);
 			f.Close();
 		}
 	}
