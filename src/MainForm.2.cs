@@ -114,7 +114,7 @@ chil.Attributes[5].Value=frm.summaNew.ToString("n");
 //---------обычная операция
     if(frm.regimNew==0)
      {
-     if(frm.izmenenNew.ToString()!=s2)
+     if(frm.izmenenNew!=Convert.ToDouble(s2))
       {
        n.ChildNodes[i].Attributes[4].Value=frm.izmenenNew.ToString("n");
        chil.Attributes[6].Value=frm.izmenenNew.ToString("n");
