@@ -10,6 +10,7 @@ namespace xml
 	{
 		public System.Xml.XmlDocument doc;
 		public string filebase = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "base.xml");
+		public string langdir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "lang");
 		public string langFD = "0";
 		public ArrayList myL = new ArrayList();
 		public int NGod = 0;
@@ -965,12 +966,11 @@ namespace xml
 				GodMenu(i);
 				if (years.ChildNodes[i].Attributes[0].Value == DateTime.Now.Year.ToString()) { godN = i; }
 			}
-			string lf = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "lang");
-			for (int i = 0; System.IO.File.Exists(System.IO.Path.Combine(lf, i + ".txt")); i++)
+			for (int i = 0; System.IO.File.Exists(System.IO.Path.Combine(langdir, i + ".txt")); i++)
 			{
 				MenLng ml = new MenLng();
 				ml.LngI = i;
-				ml.Text = System.IO.File.ReadAllLines(System.IO.Path.Combine(lf, i + ".txt"))[0];
+				ml.Text = System.IO.File.ReadAllLines(System.IO.Path.Combine(langdir, i + ".txt"))[0];
 				ml.Click += new EventHandler(MenuLang);
 				menuItem9.MenuItems.Add(ml);
 			}
@@ -991,8 +991,7 @@ namespace xml
 		/// </summary>
 		public void Lang()
 		{
-			string lf = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "lang");
-			myL = new ArrayList(System.IO.File.ReadAllLines(System.IO.Path.Combine(lf, langFD + ".txt"), System.Text.Encoding.UTF8));
+			myL = new ArrayList(System.IO.File.ReadAllLines(System.IO.Path.Combine(langdir, langFD + ".txt"), System.Text.Encoding.UTF8));
 			this.Text = myL[1].ToString();
 			menuItem1.Text = myL[2].ToString();
 			menuItem2.Text = myL[3].ToString();
