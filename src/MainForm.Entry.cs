@@ -123,13 +123,13 @@ chil.Attributes[5].Value=frm.summaNew.ToString("n");
        // gives 500-120+150=530.
        if(NAkt==0)
         {double da1=Convert.ToDouble(s2);
-         double da2=Convert.ToDouble(m.Attributes[0].Value.ToString());
+         double da2=Convert.ToDouble(m.Attributes[0].Value);
          double da3=da2-da1;
          double da4=da3+frm.izmenenNew;
          m.Attributes[0].Value=da4.ToString();}
        if(NAkt==1)
         {double da1=Convert.ToDouble(s2);
-         double da2=Convert.ToDouble(m.Attributes[1].Value.ToString());
+         double da2=Convert.ToDouble(m.Attributes[1].Value);
          double da3=da2-da1;
          double da4=da3+frm.izmenenNew;
          m.Attributes[1].Value=da4.ToString();}

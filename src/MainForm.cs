@@ -80,7 +80,7 @@ namespace xml
 			
 			// Every month of every year is scanned. DRReal and RRReal sum attributes 0 and 1 over
 			// all years, while the ...Year totals cover only year NGod.
-			System.Xml.XmlNode vidN0Y = ((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0];
+			System.Xml.XmlNode vidN0Y = doc.DocumentElement.ChildNodes[0];
 			
 			int NZap = 0;
 			int NZapYear = 0;
@@ -90,23 +90,23 @@ namespace xml
 	
 			for (int ni=0; ni < vidN0Y.ChildNodes.Count; ni++) 
 			{
-				System.Xml.XmlNode o=((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0].ChildNodes[ni];
+				System.Xml.XmlNode o=doc.DocumentElement.ChildNodes[0].ChildNodes[ni];
 					for (int nk=0; nk < o.ChildNodes.Count; nk++) 
 					{
 						if (ni == NGod) 
 						{
 
-						DohRealYear += double.Parse(((System.Xml.XmlNode)o.ChildNodes[nk].Attributes[0]).Value);
-					    DRReal += double.Parse(((System.Xml.XmlNode)o.ChildNodes[nk].Attributes[0]).Value);
-						RashRealYear += double.Parse(((System.Xml.XmlNode)o.ChildNodes[nk].Attributes[1]).Value);
-						RRReal += double.Parse(((System.Xml.XmlNode)o.ChildNodes[nk].Attributes[1]).Value);
+						DohRealYear += double.Parse(o.ChildNodes[nk].Attributes[0].Value);
+					    DRReal += double.Parse(o.ChildNodes[nk].Attributes[0].Value);
+						RashRealYear += double.Parse(o.ChildNodes[nk].Attributes[1].Value);
+						RRReal += double.Parse(o.ChildNodes[nk].Attributes[1].Value);
 
 						}
 						else
 						{
 						
-						DRReal += double.Parse(((System.Xml.XmlNode)o.ChildNodes[nk].Attributes[0]).Value);
-						RRReal += double.Parse(((System.Xml.XmlNode)o.ChildNodes[nk].Attributes[1]).Value);
+						DRReal += double.Parse(o.ChildNodes[nk].Attributes[0].Value);
+						RRReal += double.Parse(o.ChildNodes[nk].Attributes[1].Value);
 						
 						}
 						
@@ -124,7 +124,7 @@ namespace xml
 				o = null;
 			}
 		
-			System.Xml.XmlNode vidN2Y = ((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0].ChildNodes[YN].ChildNodes[MN].ChildNodes[AN];
+			System.Xml.XmlNode vidN2Y = doc.DocumentElement.ChildNodes[0].ChildNodes[YN].ChildNodes[MN].ChildNodes[AN];
 			
 			string NZapAll = vidN2Y.ChildNodes.Count.ToString();
 			statusBar1.Panels[0].Text = NZap.ToString();
@@ -151,9 +151,9 @@ namespace xml
 			{
 				mes.Add(myL[i]);
 			}
-			string god=((System.Xml.XmlNode)((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0].ChildNodes[NGod].Attributes[0]).InnerText;
+			string god=doc.DocumentElement.ChildNodes[0].ChildNodes[NGod].Attributes[0].InnerText;
 			string MesN=mes[NMes].ToString();
-			string fdk=((System.Xml.XmlNode)((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0].ChildNodes[NGod].Attributes["komment"]).InnerText;
+			string fdk=doc.DocumentElement.ChildNodes[0].ChildNodes[NGod].Attributes["komment"].InnerText;
 			string dorlist="";
 			if (NAkt == 0) { dorlist = mes[12].ToString(); }
 			else { dorlist = mes[13].ToString(); }			
@@ -170,19 +170,19 @@ namespace xml
 				{
 				if (Kolonka == 0) 
 					{
-						int zn6 = int.Parse(((System.Xml.XmlNode)vidN2Y.ChildNodes[n].Attributes[5]).Value);
+						int zn6 = int.Parse(vidN2Y.ChildNodes[n].Attributes[5].Value);
 						arInts[n] = zn6;
 						arInd[n] = n;
 					}
 				if (Kolonka == 1) 
 					{
-						int zn0 = int.Parse(((System.Xml.XmlNode)vidN2Y.ChildNodes[n].Attributes[1]).Value);
+						int zn0 = int.Parse(vidN2Y.ChildNodes[n].Attributes[1].Value);
 						arInts[n] = zn0;
 						arInd[n] = n;
 					}
 				if (Kolonka == 3) 
 					{
-						double zn2 = double.Parse(((System.Xml.XmlNode)vidN2Y.ChildNodes[n].Attributes[3]).Value);
+						double zn2 = double.Parse(vidN2Y.ChildNodes[n].Attributes[3].Value);
 						// Amounts become whole hundredths so they can share the int sort keys. For
 						// example, 12.345 becomes 1235 and -0.5 becomes -50.
 						double znr2 = zn2 * 100;
@@ -192,7 +192,7 @@ namespace xml
 					}
 				if (Kolonka == 4) 
 					{
-						double zn3 = double.Parse(((System.Xml.XmlNode)vidN2Y.ChildNodes[n].Attributes[4]).Value);
+						double zn3 = double.Parse(vidN2Y.ChildNodes[n].Attributes[4].Value);
 						double znr3 = zn3 * 100;
 						int znri3=(int)Math.Round(znr3);
 						arInts[n] = znri3;
@@ -200,9 +200,9 @@ namespace xml
 					}
 				if (Kolonka == 5) 
 					{
-						double zn2 = double.Parse(((System.Xml.XmlNode)vidN2Y.ChildNodes[n].Attributes[3]).Value);
+						double zn2 = double.Parse(vidN2Y.ChildNodes[n].Attributes[3].Value);
 						double znr2 = zn2 * 100;
-						double zn3 = double.Parse(((System.Xml.XmlNode)vidN2Y.ChildNodes[n].Attributes[4]).Value);
+						double zn3 = double.Parse(vidN2Y.ChildNodes[n].Attributes[4].Value);
 						double znr3 = zn3 * 100;
 						// Kolonka 5 sorts by plan minus actual in hundredths. For example, 100 and
 						// 30.25 give 6975.
@@ -239,24 +239,24 @@ namespace xml
 			}
 			
 			// The group value of the first sorted row starts the subtotal grouping.
-			int dsz6=int.Parse(((System.Xml.XmlNode)vidN2Y.ChildNodes[arInd[0]].Attributes[5]).Value);
+			int dsz6=int.Parse(vidN2Y.ChildNodes[arInd[0]].Attributes[5].Value);
 			double itcolumdob = 0;
 			int calc = 0;
 			
 			for (int n=0; n < arInd.Length; n++) 
 				{
 					int nvidS = arInd[n];
-					string ndata = ((System.Xml.XmlNode)vidN2Y.ChildNodes[nvidS].Attributes[0]).Value;
-					string nttl = ((System.Xml.XmlNode)vidN2Y.ChildNodes[nvidS].Attributes[1]).Value;
-					string nspr = ((System.Xml.XmlNode)vidN2Y.ChildNodes[nvidS].Attributes[2]).Value;
-					string nstr0 = ((System.Xml.XmlNode)vidN2Y.ChildNodes[nvidS].Attributes[3]).Value;
+					string ndata = vidN2Y.ChildNodes[nvidS].Attributes[0].Value;
+					string nttl = vidN2Y.ChildNodes[nvidS].Attributes[1].Value;
+					string nspr = vidN2Y.ChildNodes[nvidS].Attributes[2].Value;
+					string nstr0 = vidN2Y.ChildNodes[nvidS].Attributes[3].Value;
 					double nstr = double.Parse(nstr0);
-					string nstr1 = ((System.Xml.XmlNode)vidN2Y.ChildNodes[nvidS].Attributes[4]).Value;
-					string nzn6 = ((System.Xml.XmlNode)vidN2Y.ChildNodes[nvidS].Attributes[5]).Value;
+					string nstr1 = vidN2Y.ChildNodes[nvidS].Attributes[4].Value;
+					string nzn6 = vidN2Y.ChildNodes[nvidS].Attributes[5].Value;
 					double nstr2 = double.Parse(nstr1);
 					double nstr3 = nstr - nstr2;
 					int nzn6i=int.Parse(nzn6);
-					string nmov=((System.Xml.XmlNode)vidN2Y.ChildNodes[nvidS].Attributes[6]).Value;
+					string nmov=vidN2Y.ChildNodes[nvidS].Attributes[6].Value;
 					
 					// Attribute 6 is empty for an entry never carried. Otherwise it holds the
 					// month it came from, shown as an abbreviated prefix.
@@ -492,12 +492,12 @@ namespace xml
 			if (AN == 0) { ndosp = 1; }
 			else { ndosp = 0; }
 			// The other list of the same month gives the opposite actual total from attribute 4.
-			System.Xml.XmlNode vidN3Y = ((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0].ChildNodes[YN].ChildNodes[MN].ChildNodes[ndosp];
+			System.Xml.XmlNode vidN3Y = doc.DocumentElement.ChildNodes[0].ChildNodes[YN].ChildNodes[MN].ChildNodes[ndosp];
 			double RRReal2 = 0;
 			for (int n=0; n < vidN3Y.ChildNodes.Count; n++) 
 			{
 					int nvidS2 = n;
-					string nstr22 = ((System.Xml.XmlNode)vidN3Y.ChildNodes[nvidS2].Attributes[4]).Value;
+					string nstr22 = vidN3Y.ChildNodes[nvidS2].Attributes[4].Value;
 					RRReal2 = RRReal2 + double.Parse(nstr22);
 			}
 			if (AN == 0) 
@@ -538,7 +538,7 @@ namespace xml
 			public void ZapPerenos() {
 				// The source is the entry at index strS in the list NAkt of the shown month; strS
 				// must be set before each call.
-				System.Xml.XmlNode vn2 = ((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0].ChildNodes[NGod].ChildNodes[NMes].ChildNodes[NAkt];
+				System.Xml.XmlNode vn2 = doc.DocumentElement.ChildNodes[0].ChildNodes[NGod].ChildNodes[NMes].ChildNodes[NAkt];
 				
 				int volmes = NMes + 1;
 				
@@ -558,10 +558,10 @@ namespace xml
 					volNomMes = 0;
 				}
 				
-				System.Xml.XmlNode vn2yp = ((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0].ChildNodes[volNomGod].ChildNodes[volNomMes].ChildNodes[NAkt];
+				System.Xml.XmlNode vn2yp = doc.DocumentElement.ChildNodes[0].ChildNodes[volNomGod].ChildNodes[volNomMes].ChildNodes[NAkt];
 				
-				double nstr = double.Parse(((System.Xml.XmlNode)vn2.ChildNodes[strS].Attributes[3]).Value);
-				double nstr2 = double.Parse(((System.Xml.XmlNode)vn2.ChildNodes[strS].Attributes[4]).Value);
+				double nstr = double.Parse(vn2.ChildNodes[strS].Attributes[3].Value);
+				double nstr2 = double.Parse(vn2.ChildNodes[strS].Attributes[4].Value);
 				// Only the unfinished remainder moves on, and it never goes below zero. For
 				// example, a plan of 100 with 130 paid carries 0, not -30.
 				double nstr3 = nstr - nstr2;
@@ -587,34 +587,34 @@ namespace xml
 
 				if (ok == 1) {
 					int mesn = NMes;
-					System.Xml.XmlNode gdc= ((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0].ChildNodes[NGod];
-					string god = ((System.Xml.XmlNode)gdc.Attributes[0]).Value;
-					string pr = ((System.Xml.XmlNode)gdc.Attributes[1]).Value;
+					System.Xml.XmlNode gdc= doc.DocumentElement.ChildNodes[0].ChildNodes[NGod];
+					string god = gdc.Attributes[0].Value;
+					string pr = gdc.Attributes[1].Value;
 					string god1 = god+" ("+pr+")";
 					gdc=null;
 
-					System.Xml.XmlNode gdc1= ((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0].ChildNodes[volNomGod];
-					string god2 = ((System.Xml.XmlNode)gdc1.Attributes[0]).Value;
-					string pr2 = ((System.Xml.XmlNode)gdc1.Attributes[1]).Value;
+					System.Xml.XmlNode gdc1= doc.DocumentElement.ChildNodes[0].ChildNodes[volNomGod];
+					string god2 = gdc1.Attributes[0].Value;
+					string pr2 = gdc1.Attributes[1].Value;
 					string god3 = god2+" ("+pr2+")";
 					gdc1=null;
 
 					// The copy becomes a fresh entry: attribute 1 is set to "1", the plan becomes
 					// the remainder and the actual becomes 0.
 					System.Xml.XmlNode vn2clone = vn2.ChildNodes[strS].Clone();
-					((System.Xml.XmlNode)vn2clone.Attributes[1]).Value = "1";
-					((System.Xml.XmlNode)vn2clone.Attributes[3]).Value = nstr3.ToString("n");
+					vn2clone.Attributes[1].Value = "1";
+					vn2clone.Attributes[3].Value = nstr3.ToString("n");
 					double nstr3n = 0;
-					((System.Xml.XmlNode)vn2clone.Attributes[4]).Value = nstr3n.ToString("n");
+					vn2clone.Attributes[4].Value = nstr3n.ToString("n");
 					// Attributes 6 and 7 are filled only when empty, so an entry carried several
 					// times keeps the month and year where it first started.
-					if (((System.Xml.XmlNode)vn2clone.Attributes[6]).Value == "")
+					if (vn2clone.Attributes[6].Value == "")
 					{
-					((System.Xml.XmlNode)vn2clone.Attributes[6]).Value = mesn.ToString();
+					vn2clone.Attributes[6].Value = mesn.ToString();
 					}
-					if (((System.Xml.XmlNode)vn2clone.Attributes[7]).Value == "")
+					if (vn2clone.Attributes[7].Value == "")
 					{
-					((System.Xml.XmlNode)vn2clone.Attributes[7]).Value = god1.ToString();
+					vn2clone.Attributes[7].Value = god1;
 					}
 					
 					// Attribute 8 identifies an entry across months. If the target list already
@@ -622,12 +622,12 @@ namespace xml
 					// time.
 					int OkZap = 1;
 					int vnmerkz = vn2yp.ChildNodes.Count;
-					string vnmerk = ((System.Xml.XmlNode)vn2clone.Attributes[8]).Value;
+					string vnmerk = vn2clone.Attributes[8].Value;
 					if (vnmerkz > 0) 
 					{
 					    for (int ik=0; ik < vnmerkz; ik++) 
 						{
-							string vnmerkyp = ((System.Xml.XmlNode)vn2yp.ChildNodes[ik].Attributes[8]).Value;
+							string vnmerkyp = vn2yp.ChildNodes[ik].Attributes[8].Value;
 							if ( vnmerkyp == vnmerk )
 							{
 								OkZap = 0;
@@ -739,8 +739,8 @@ namespace xml
 						System.DateTime dtgodhint = System.DateTime.Now; 
 						int godhint = dtgodhint.Year;
 						int godhintP = godhint+1;
-					    System.Xml.XmlNode vyb = ((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0].ChildNodes[NGod];
-						string vyb1 = ((System.Xml.XmlNode)vyb.Attributes[0]).Value;
+					    System.Xml.XmlNode vyb = doc.DocumentElement.ChildNodes[0].ChildNodes[NGod];
+						string vyb1 = vyb.Attributes[0].Value;
 						int vyb2=int.Parse(vyb1);
 
 						
@@ -762,7 +762,7 @@ namespace xml
 					if (ako==1) {
 					    // The count is taken once before the loop. Entries are only appended to
 					    // the target month, so the source indices stay valid.
-					    int dsz6 = ((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0].ChildNodes[NGod].ChildNodes[NMes].ChildNodes[NAkt].ChildNodes.Count;
+					    int dsz6 = doc.DocumentElement.ChildNodes[0].ChildNodes[NGod].ChildNodes[NMes].ChildNodes[NAkt].ChildNodes.Count;
 						// With an empty source list HistPerMes keeps its earlier value, but the
 						// loop then does nothing.
 						if (dsz6 > 0) {
@@ -805,15 +805,15 @@ namespace xml
 
 			public void HistPerYear() {
 
-				System.Xml.XmlNode PeregodObr = ((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0];
-				string godt1 = ((System.Xml.XmlNode)PeregodObr.ChildNodes[NGod].Attributes[0]).Value;
+				System.Xml.XmlNode PeregodObr = doc.DocumentElement.ChildNodes[0];
+				string godt1 = PeregodObr.ChildNodes[NGod].Attributes[0].Value;
 				int godt = int.Parse(godt1);
 				// The following year is found by comparing attribute 0 with the year number plus
 				// one as text. For example, "2023" looks for "2024".
 				int godtost = godt+1;
 				PeregodObr=null;
 
-				System.Xml.XmlNode PeregodKh = ((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0];
+				System.Xml.XmlNode PeregodKh = doc.DocumentElement.ChildNodes[0];
 				int kolkh = PeregodKh.ChildNodes.Count;
 				int phkh = 1;
 				int npost = -1;
@@ -823,7 +823,7 @@ namespace xml
 						// node wins.
 						for (int ui=0; ui < kolkh; ui++) {
 
-						string khg = ((System.Xml.XmlNode)PeregodKh.ChildNodes[ui].Attributes[0]).Value;
+						string khg = PeregodKh.ChildNodes[ui].Attributes[0].Value;
 						if (khg == godtost.ToString()) {
 							phkh = 0;
 							npost = ui;
@@ -880,8 +880,8 @@ namespace xml
 						System.DateTime dtgodh = System.DateTime.Now; 
 						int godh = dtgodh.Year;
 						int godhP = godh+1;
-					    System.Xml.XmlNode vyb = ((System.Xml.XmlNode)doc.DocumentElement).ChildNodes[0].ChildNodes[NGod];
-						string vyb1 = ((System.Xml.XmlNode)vyb.Attributes[0]).Value;
+					    System.Xml.XmlNode vyb = doc.DocumentElement.ChildNodes[0].ChildNodes[NGod];
+						string vyb1 = vyb.Attributes[0].Value;
 						int vyb2=int.Parse(vyb1);
 
 						
