@@ -314,11 +314,7 @@ namespace xml
 
 					// Only the size of the difference is shown. The sign is carried by nstr4,
 					// which swaps the colours once actual reaches or passes plan.
-					string nstr3_S = nstr3.ToString();
-					string nstr3_SN = nstr3_S.Replace("-","");
-					nstr3 = double.Parse(nstr3_SN);
-					double nstr3_D = nstr3;
-					nstr3 = Math.Abs(nstr3_D);
+					nstr3 = Math.Abs(nstr3);
 					
 					int nstr4 = 0;
 					if ( nstr <= nstr2) 
@@ -496,8 +492,7 @@ namespace xml
 			double RRReal2 = 0;
 			for (int n=0; n < vidN3Y.ChildNodes.Count; n++) 
 			{
-					int nvidS2 = n;
-					string nstr22 = vidN3Y.ChildNodes[nvidS2].Attributes[4].Value;
+					string nstr22 = vidN3Y.ChildNodes[n].Attributes[4].Value;
 					RRReal2 = RRReal2 + double.Parse(nstr22);
 			}
 			if (AN == 0) 
@@ -670,15 +665,13 @@ namespace xml
 
 						string xmln = NMes.ToString();
 						novElem.SetAttribute("m1", xmln);
-						string xg = god1;
-						novElem.SetAttribute("g1", xg);
+						novElem.SetAttribute("g1", god1);
 						
 						string xmln2 = volmes.ToString();
 						if (HistPerNewYear != -1)
 						{ xmln2 = "0"; }
 						novElem.SetAttribute("m2", xmln2);
-						string xg2 = god3;
-						novElem.SetAttribute("g2", xg2);
+						novElem.SetAttribute("g2", god3);
 						
 						vn2clone.AppendChild(novElem);
 						novElem=null;
