@@ -80,7 +80,7 @@ namespace xml
 			
 			// Every month of every year is scanned. DRReal and RRReal sum attributes 0 and 1 over
 			// all years, while the ...Year totals cover only year NGod.
-			System.Xml.XmlNode vidN0Y = doc.DocumentElement.ChildNodes[0];
+			System.Xml.XmlNode years = doc.DocumentElement.ChildNodes[0];
 			
 			int NZap = 0;
 			int NZapYear = 0;
@@ -88,7 +88,7 @@ namespace xml
 			double DRReal = 0;
 			double RRReal = 0;
 	
-			for (int ni=0; ni < vidN0Y.ChildNodes.Count; ni++) 
+			for (int ni=0; ni < years.ChildNodes.Count; ni++) 
 			{
 				System.Xml.XmlNode o=doc.DocumentElement.ChildNodes[0].ChildNodes[ni];
 					for (int nk=0; nk < o.ChildNodes.Count; nk++) 
@@ -112,8 +112,8 @@ namespace xml
 						
 						// Child 0 and child 1 of a month are the two entry lists, and their sizes
 						// give the record counts shown in the status bar.
-						int rashil = o.ChildNodes[nk].ChildNodes[0].ChildNodes.Count;
-						int dohil = o.ChildNodes[nk].ChildNodes[1].ChildNodes.Count;
+						int dohil = o.ChildNodes[nk].ChildNodes[0].ChildNodes.Count;
+						int rashil = o.ChildNodes[nk].ChildNodes[1].ChildNodes.Count;
 						NZap = NZap + rashil + dohil;
 						if (ni == NGod)
 						{NZapYear = NZapYear + rashil + dohil;}
@@ -124,9 +124,9 @@ namespace xml
 				o = null;
 			}
 		
-			System.Xml.XmlNode vidN2Y = doc.DocumentElement.ChildNodes[0].ChildNodes[YN].ChildNodes[MN].ChildNodes[AN];
+			System.Xml.XmlNode shownList = doc.DocumentElement.ChildNodes[0].ChildNodes[YN].ChildNodes[MN].ChildNodes[AN];
 			
-			string NZapAll = vidN2Y.ChildNodes.Count.ToString();
+			string NZapAll = shownList.ChildNodes.Count.ToString();
 			statusBar1.Panels[0].Text = NZap.ToString();
 			statusBar1.Panels[0].ToolTipText = myL[203].ToString();
 			statusBar1.Panels[1].Text = NZapYear.ToString();
@@ -161,28 +161,28 @@ namespace xml
 
 			// An empty list skips the sorting and rows entirely, so arInd[0] below is never read
 			// on an empty list.
-			if (vidN2Y.HasChildNodes) 
+			if (shownList.HasChildNodes) 
 			{ 
-			int vidS = vidN2Y.ChildNodes.Count;
+			int vidS = shownList.ChildNodes.Count;
 			int[] arInts = new int[vidS];
 			int[] arInd = new int[vidS];
-			for (int n=0; n < vidN2Y.ChildNodes.Count; n++) 
+			for (int n=0; n < shownList.ChildNodes.Count; n++) 
 				{
 				if (Kolonka == 0) 
 					{
-						int zn6 = int.Parse(vidN2Y.ChildNodes[n].Attributes[5].Value);
+						int zn6 = int.Parse(shownList.ChildNodes[n].Attributes[5].Value);
 						arInts[n] = zn6;
 						arInd[n] = n;
 					}
 				if (Kolonka == 1) 
 					{
-						int zn0 = int.Parse(vidN2Y.ChildNodes[n].Attributes[1].Value);
+						int zn0 = int.Parse(shownList.ChildNodes[n].Attributes[1].Value);
 						arInts[n] = zn0;
 						arInd[n] = n;
 					}
 				if (Kolonka == 3) 
 					{
-						double zn2 = double.Parse(vidN2Y.ChildNodes[n].Attributes[3].Value);
+						double zn2 = double.Parse(shownList.ChildNodes[n].Attributes[3].Value);
 						// Amounts become whole hundredths so they can share the int sort keys. For
 						// example, 12.345 becomes 1235 and -0.5 becomes -50.
 						double znr2 = zn2 * 100;
@@ -192,7 +192,7 @@ namespace xml
 					}
 				if (Kolonka == 4) 
 					{
-						double zn3 = double.Parse(vidN2Y.ChildNodes[n].Attributes[4].Value);
+						double zn3 = double.Parse(shownList.ChildNodes[n].Attributes[4].Value);
 						double znr3 = zn3 * 100;
 						int znri3=(int)Math.Round(znr3);
 						arInts[n] = znri3;
@@ -200,9 +200,9 @@ namespace xml
 					}
 				if (Kolonka == 5) 
 					{
-						double zn2 = double.Parse(vidN2Y.ChildNodes[n].Attributes[3].Value);
+						double zn2 = double.Parse(shownList.ChildNodes[n].Attributes[3].Value);
 						double znr2 = zn2 * 100;
-						double zn3 = double.Parse(vidN2Y.ChildNodes[n].Attributes[4].Value);
+						double zn3 = double.Parse(shownList.ChildNodes[n].Attributes[4].Value);
 						double znr3 = zn3 * 100;
 						// Kolonka 5 sorts by plan minus actual in hundredths. For example, 100 and
 						// 30.25 give 6975.
@@ -239,24 +239,24 @@ namespace xml
 			}
 			
 			// The group value of the first sorted row starts the subtotal grouping.
-			int dsz6=int.Parse(vidN2Y.ChildNodes[arInd[0]].Attributes[5].Value);
+			int dsz6=int.Parse(shownList.ChildNodes[arInd[0]].Attributes[5].Value);
 			double itcolumdob = 0;
 			int calc = 0;
 			
 			for (int n=0; n < arInd.Length; n++) 
 				{
 					int nvidS = arInd[n];
-					string ndata = vidN2Y.ChildNodes[nvidS].Attributes[0].Value;
-					string nttl = vidN2Y.ChildNodes[nvidS].Attributes[1].Value;
-					string nspr = vidN2Y.ChildNodes[nvidS].Attributes[2].Value;
-					string nstr0 = vidN2Y.ChildNodes[nvidS].Attributes[3].Value;
+					string ndata = shownList.ChildNodes[nvidS].Attributes[0].Value;
+					string nttl = shownList.ChildNodes[nvidS].Attributes[1].Value;
+					string nspr = shownList.ChildNodes[nvidS].Attributes[2].Value;
+					string nstr0 = shownList.ChildNodes[nvidS].Attributes[3].Value;
 					double nstr = double.Parse(nstr0);
-					string nstr1 = vidN2Y.ChildNodes[nvidS].Attributes[4].Value;
-					string nzn6 = vidN2Y.ChildNodes[nvidS].Attributes[5].Value;
+					string nstr1 = shownList.ChildNodes[nvidS].Attributes[4].Value;
+					string nzn6 = shownList.ChildNodes[nvidS].Attributes[5].Value;
 					double nstr2 = double.Parse(nstr1);
 					double nstr3 = nstr - nstr2;
 					int nzn6i=int.Parse(nzn6);
-					string nmov=vidN2Y.ChildNodes[nvidS].Attributes[6].Value;
+					string nmov=shownList.ChildNodes[nvidS].Attributes[6].Value;
 					
 					// Attribute 6 is empty for an entry never carried. Otherwise it holds the
 					// month it came from, shown as an abbreviated prefix.
@@ -481,29 +481,29 @@ namespace xml
 			
 			arInts=null;
 			arInd=null;
-			vidN2Y = null;
+			shownList = null;
 			
 			}
-			int ndosp = 0;
-			if (AN == 0) { ndosp = 1; }
-			else { ndosp = 0; }
+			int otherAkt = 0;
+			if (AN == 0) { otherAkt = 1; }
+			else { otherAkt = 0; }
 			// The other list of the same month gives the opposite actual total from attribute 4.
-			System.Xml.XmlNode vidN3Y = doc.DocumentElement.ChildNodes[0].ChildNodes[YN].ChildNodes[MN].ChildNodes[ndosp];
-			double RRReal2 = 0;
-			for (int n=0; n < vidN3Y.ChildNodes.Count; n++) 
+			System.Xml.XmlNode otherList = doc.DocumentElement.ChildNodes[0].ChildNodes[YN].ChildNodes[MN].ChildNodes[otherAkt];
+			double OtherReal = 0;
+			for (int n=0; n < otherList.ChildNodes.Count; n++) 
 			{
-					string nstr22 = vidN3Y.ChildNodes[n].Attributes[4].Value;
-					RRReal2 = RRReal2 + double.Parse(nstr22);
+					string nstr22 = otherList.ChildNodes[n].Attributes[4].Value;
+					OtherReal = OtherReal + double.Parse(nstr22);
 			}
 			if (AN == 0) 
 			{
-				RashReal = RRReal2;
+				RashReal = OtherReal;
 			}
 			else
 			{
-				DohReal = RRReal2;
+				DohReal = OtherReal;
 			}
-			vidN3Y = null;
+			otherList = null;
 			
 			
 			mes=null;
