@@ -721,11 +721,11 @@ namespace xml
 					HistPerMesKol = 0;
 					HistNePerMesKol = 0;
 					HistPerRanMesKol = 0;
-					int ako=0;
+					int okzp=0;
 					// NMes is zero-based, so 11 is the last month. Carrying out of it needs the
 					// next year's node, which HistPerYear finds or creates.
 					if (NMes < 11) {
-						ako=1;
+						okzp=1;
 					}
 					else {
 
@@ -742,29 +742,29 @@ namespace xml
 						// parse as an int, or the parse throws.
 						if (vyb2 < godhintP) {
 							HistPerYear();
-							ako=1;
+							okzp=1;
 						}
 						else {
-							ako=0;
+							okzp=0;
 							string caphestp = myL[106].ToString();
 							string textstopp = myL[130].ToString()+"\n"+myL[131].ToString();
 							MessageBox.Show(textstopp,caphestp,MessageBoxButtons.OK,MessageBoxIcon.Information);
 						}
 
 					}
-					if (ako==1) {
+					if (okzp==1) {
 					    // The count is taken once before the loop. Entries are only appended to
 					    // the target month, so the source indices stay valid.
-					    int dsz6 = doc.DocumentElement.ChildNodes[0].ChildNodes[NGod].ChildNodes[NMes].ChildNodes[NAkt].ChildNodes.Count;
+					    int NZapList = doc.DocumentElement.ChildNodes[0].ChildNodes[NGod].ChildNodes[NMes].ChildNodes[NAkt].ChildNodes.Count;
 						// With an empty source list HistPerMes keeps its earlier value, but the
 						// loop then does nothing.
-						if (dsz6 > 0) {
+						if (NZapList > 0) {
 						DialogResult result = MessageBox.Show(myL[109].ToString(),myL[106].ToString(),MessageBoxButtons.YesNo,MessageBoxIcon.Question);
 						if (result == DialogResult.No)
 						{ HistPerMes = 0; }
 						else { HistPerMes = 1; }
 						}
-						for (int ji=0; ji < dsz6; ji++)
+						for (int ji=0; ji < NZapList; ji++)
 						{
 							strS = ji;
 							ZapPerenos();
