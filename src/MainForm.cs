@@ -917,30 +917,30 @@ namespace xml
 
 
 
-		public void MenuTest(Object obj, EventArgs ea){
-		MenIt Boi = (MenIt)obj;
-		NGod = Boi.GodI;
+		public void MenuYear(Object obj, EventArgs ea){
+		MenIt mi = (MenIt)obj;
+		NGod = mi.GodI;
 		System.DateTime dt = System.DateTime.Now; 
 		// The month index is zero-based, so the current calendar month minus one opens that month
 		// in the chosen year.
-		int myear = dt.Month;
-		NMes = myear - 1;
+		int month = dt.Month;
+		NMes = month - 1;
 		NAkt = 0;
 		ListVid();
-		Boi = null;
+		mi = null;
 		}
 
 
 
 
 		public void MenuLang(Object obj, EventArgs ea){
-		MenLng Boi = (MenLng)obj;
+		MenLng ml = (MenLng)obj;
 		// ListVid runs after Lang because the labels and month names taken from myL depend on the
 		// language.
-		langFD = Boi.LngI.ToString();
+		langFD = ml.LngI.ToString();
 		Lang();
 		ListVid();
-		Boi=null;
+		ml=null;
 		GC.Collect();
 		GC.WaitForPendingFinalizers();
 		GC.Collect();
@@ -967,7 +967,7 @@ namespace xml
 				ml.Click += new EventHandler(MenuLang);
 				menuItem9.MenuItems.Add(ml);
 			}
-			MenuTest(menuItem8.MenuItems[godN], EventArgs.Empty);
+			MenuYear(menuItem8.MenuItems[godN], EventArgs.Empty);
 		}
 	
 		void GodMenu(int i)
@@ -975,7 +975,7 @@ namespace xml
 			MenIt mi = new MenIt();
 			mi.GodI = i;
 			mi.Text = doc.DocumentElement.ChildNodes[0].ChildNodes[i].Attributes[0].Value;
-			mi.Click += new EventHandler(MenuTest);
+			mi.Click += new EventHandler(MenuYear);
 			menuItem8.MenuItems.Add(mi);
 		}
 	
