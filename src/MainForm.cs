@@ -511,15 +511,15 @@ namespace xml
 			Invalidate();
 			
 			// The year menu is kept in step with the shown year.
-			for (int nm=0; nm < mainMenu1.MenuItems[2].MenuItems.Count; nm++) 
+			for (int nm=0; nm < menuItem8.MenuItems.Count; nm++) 
 			{
 			if (nm == YN) 
 			{
-			mainMenu1.MenuItems[2].MenuItems[nm].Checked = true;
+			menuItem8.MenuItems[nm].Checked = true;
 			}
 			else
 			{
-			mainMenu1.MenuItems[2].MenuItems[nm].Checked = false;
+			menuItem8.MenuItems[nm].Checked = false;
 			}
 			}
 			
